@@ -9,8 +9,9 @@ namespace FT
         {
             string folder = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Logs");
             Directory.CreateDirectory(folder);
-            File.AppendAllText(Path.Combine(folder, prefix + "_" + DateTime.Now.ToString("yyyyMMdd") + ".log"),
-                DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss") + " " + page + " " + method + " " + message + Environment.NewLine);
+            DateTime now = DateTime.Now;
+            File.AppendAllText(Path.Combine(folder, prefix + "_" + now.ToString("yyyyMMdd") + ".log"),
+                now.ToString("yyyy-MM-dd HH:mm:ss") + " " + page + " " + method + " " + message + Environment.NewLine);
         }
     }
 }
