@@ -1,1 +1,1 @@
-<%@ Page Language="C#" Inherits="FrontEnd_MFHolding" %>
+<%@ Page Language="C#" Inherits="FrontEnd_MFHolding" ContentType="text/plain" %>

@@ -56,11 +56,11 @@ public class FrontEnd_MFHolding : FT.BasePageUI
                 }
                 if (Request.QueryString["colsep"] != null)
                 {
-                    colsep = Request.QueryString["colsep"].Trim();
+                    colsep = Request.QueryString["colsep"];
                 }
                 if (Request.QueryString["rowsep"] != null)
                 {
-                    rowsep = Request.QueryString["rowsep"].Trim();
+                    rowsep = Request.QueryString["rowsep"];
                 }
                 string[] colName;
                 colName = colSeq.Trim().Split('|');
@@ -73,7 +73,7 @@ public class FrontEnd_MFHolding : FT.BasePageUI
                 }
 
                 string connection = "";
-                connection = "Server=" + DBIP + "; DataBase=" + DBName + "; Uid=" + DBUID + "; Pwd=" + DBPWD;
+                connection = new System.Data.Common.DbConnectionStringBuilder { { "Server", DBIP }, { "DataBase", DBName }, { "Uid", DBUID }, { "Pwd", DBPWD } }.ConnectionString;
 
                 Database sqlconnectionInstance;
 
