@@ -68,7 +68,7 @@ public class FrontEnd_MFHolding : FT.BasePageUI
                 {
                     for (int k = 0; k < colName.Length; k++)
                     {
-                        dtNew.Columns.Add(colName[k].Trim().ToString());
+                        dtNew.Columns.Add(colName[k].Trim());
                     }
                 }
 
@@ -89,11 +89,11 @@ public class FrontEnd_MFHolding : FT.BasePageUI
                         dtNew.Rows.Add(dr);
                         for (int j = 0; j < colName.Length; j++)
                         {
-                            dtNew.Rows[i][colName[j].Trim().ToString()] = dsHolding.Tables[0].Rows[i][colName[j].Trim().ToString()];
+                            dtNew.Rows[i][colName[j].Trim()] = dsHolding.Tables[0].Rows[i][colName[j].Trim()];
                         }
                     }
 
-                    strRes = ProcessDataTable(dtNew, Convert.ToString(colsep), Convert.ToString(rowsep));
+                    strRes = ProcessDataTable(dtNew, colsep, rowsep);
                     Page RespWriteResult = this.Page;
                     RespWriteResult.Response.Write(strRes);
                     return true;
