@@ -1,7 +1,6 @@
 using System;
 using System.Data;
 using Microsoft.Practices.EnterpriseLibrary.Data;
-using System.Web.UI;
 public class FrontEnd_MFHolding : FT.BasePageUI
 {
     private int nLoginStatusCode = -1;
@@ -72,8 +71,7 @@ public class FrontEnd_MFHolding : FT.BasePageUI
                     }
                 }
 
-                string connection = "";
-                connection = new System.Data.Common.DbConnectionStringBuilder { { "Server", DBIP }, { "DataBase", DBName }, { "Uid", DBUID }, { "Pwd", DBPWD } }.ConnectionString;
+                string connection = new System.Data.Common.DbConnectionStringBuilder { { "Server", DBIP }, { "DataBase", DBName }, { "Uid", DBUID }, { "Pwd", DBPWD } }.ConnectionString;
 
                 Database sqlconnectionInstance;
 
@@ -94,8 +92,7 @@ public class FrontEnd_MFHolding : FT.BasePageUI
                     }
 
                     strRes = ProcessDataTable(dtNew, colsep, rowsep);
-                    Page RespWriteResult = this.Page;
-                    RespWriteResult.Response.Write(strRes);
+                    Response.Write(strRes);
                     return true;
                 }
                 else
